@@ -47,8 +47,10 @@ namespace _belbenexLanguageDownloader {
 			proc.Start();
 			// Waiting lets installutil register the service before net tries to start it.
 			proc.WaitForExit();
-			// The result is StartService's, so installutil's exit code is not consulted.
-			return StartService(serviceName);
+			// The service is started either way, but only installutil's exit code 0 counts as success.
+			bool installed = (proc.ExitCode == 0);
+			proc.Dispose();
+			return StartService(serviceName) && installed;
 		}
 
 		/// <summary>
@@ -83,7 +85,9 @@ namespace _belbenexLanguageDownloader {
 			proc.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
 			proc.Start();
 			proc.WaitForExit();
-			return (proc.ExitCode == 0);
+			bool uninstalled = (proc.ExitCode == 0);
+			proc.Dispose();
+			return uninstalled;
 		}
 
 		/// <summary>
@@ -98,6 +102,7 @@ namespace _belbenexLanguageDownloader {
 			proc.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
 			proc.Start();
 			proc.WaitForExit();
+			proc.Dispose();
 			return true;
 		}
 
@@ -113,6 +118,7 @@ namespace _belbenexLanguageDownloader {
 			proc.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
 			proc.Start();
 			proc.WaitForExit();
+			proc.Dispose();
 			return true;
 		}
 
@@ -142,9 +148,10 @@ namespace _belbenexLanguageDownloader {
 		/// <param name="hostname">The hostname of the system</param>
 		/// <param name="serviceName">The name of the service</param>
 		/// <param name="startMode">String: Manual or Automatic</param>
-		/// <returns>false on managementexception</returns>
+		/// <returns>false on managementexception or a nonzero ReturnValue</returns>
 		public static bool changeServiceStartMode(string hostname, string serviceName, string startMode) {
-			// Only ManagementException maps to false; any other exception reaches the caller.
+			// A ManagementException or a nonzero ReturnValue (e.g. 2, access denied) maps to false; any
+			// other exception reaches the caller.
 			try {
 				String path = @"\\" + hostname + @"\root\cimv2";
 				// Backslashes and single quotes are escaped so the name stays inside the quoted
@@ -153,7 +160,7 @@ namespace _belbenexLanguageDownloader {
 				ManagementBaseObject args = service.GetMethodParameters("ChangeStartMode");
 				args["StartMode"] = startMode;
 				ManagementBaseObject result = service.InvokeMethod("ChangeStartMode", args, null);
-				return true;
+				return (uint)result["ReturnValue"] == 0;
 			} catch(ManagementException) {
 				return false;
 			}

@@ -32,6 +32,8 @@ namespace Tests {
 			Assert.Equal("Automatic", File.ReadAllText(file));
 			Assert.True(ServiceHelper.SetServiceStartupType("Spooler", false));
 			Assert.Equal("Manual", File.ReadAllText(file));
+			Assert.False(ServiceHelper.changeServiceStartMode(Environment.MachineName, "Spooler", "Auto"));
+			Assert.Equal("Manual", File.ReadAllText(file));
 		}
 
 		[Fact]

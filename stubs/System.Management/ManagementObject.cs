@@ -74,16 +74,22 @@ namespace System.Management {
 		}
 
 		/// <summary>
-		/// ChangeStartMode: writes the parameter StartMode into the service's file
+		/// ChangeStartMode: writes the parameter StartMode, Automatic, Manual or Disabled, into the service's file
 		/// </summary>
 		/// <param name="methodName">Only ChangeStartMode is served</param>
 		/// <param name="inParameters">The parameters from GetMethodParameters</param>
 		/// <param name="options">Not used</param>
-		/// <returns>An empty result</returns>
+		/// <returns>ReturnValue 0, or 21 (invalid parameter) for any other StartMode, which is not written</returns>
 		public ManagementBaseObject InvokeMethod(string methodName, ManagementBaseObject inParameters, InvokeMethodOptions options) {
 			GetMethodParameters(methodName);
-			File.WriteAllText(file, (string)inParameters["StartMode"]);
-			return new ManagementBaseObject();
+			ManagementBaseObject result = new ManagementBaseObject();
+			string startMode = (string)inParameters["StartMode"];
+			result["ReturnValue"] = (uint)21;
+			if(startMode == "Automatic" || startMode == "Manual" || startMode == "Disabled") {
+				File.WriteAllText(file, startMode);
+				result["ReturnValue"] = (uint)0;
+			}
+			return result;
 		}
 	}
 
